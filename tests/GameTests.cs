@@ -296,10 +296,16 @@ public class GameTests
     public void FinaleTimesOutToTheMenuAfterAMinute()
     {
         Make<PuzzleFinaleTimeOut>();
+        core.Answers = 4;
+        PuzzlePiece.finished[1] = true;
+        PuzzlePiece.Puzzlenum[1] = -1;
         Frames(120, 0.5f);
         Assert.False(core.Loading);
         Frames(1, 0.5f);
         Assert.True(core.Loading);
+        Assert.Equal(0, core.Answers);
+        Assert.False(PuzzlePiece.finished[1]);
+        Assert.Equal(6, PuzzlePiece.Puzzlenum[1]);
         AssertLoads(0);
     }
 

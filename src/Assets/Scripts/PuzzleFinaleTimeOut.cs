@@ -14,6 +14,7 @@ public class PuzzleFinaleTimeOut : MonoBehaviour
         temp += Time.deltaTime;
         if(temp > 60)
         {
+            Core.main.Clear();
             Core.main.Load(0);
         }
     }
