@@ -17,15 +17,15 @@ public class MoveOnPuzzleCompleted : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        bool flag1 = true;
+        bool allFinished = true;
         foreach(int num in puzzlenums)
         {
             if (PuzzlePiece.finished[num] != true)
             {
-                flag1 = false;
+                allFinished = false;
             }
         }
-        launched = flag1;
+        launched = allFinished;
 		if(launched == true && finished == false)
         {
             if(Vector3.Distance(anchor.transform.position, transform.position) < 0.2f)

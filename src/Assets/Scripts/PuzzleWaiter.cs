@@ -15,15 +15,15 @@ public class PuzzleWaiter : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        bool flag1 = true;
+        bool allFinished = true;
         foreach (int num in PuzzleIds)
         {
             if (PuzzlePiece.finished[num] != true)
             {
-                flag1 = false;
+                allFinished = false;
             }
         }
-        if(flag1)
+        if(allFinished)
         {
             temp += Time.deltaTime;
             if (temp > 10)
